@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries the music AudioSource; it is muted while music is switched off.
+/// </summary>
+public class MusicPlayer : MonoBehaviour
+{
+	public static MusicPlayer Instance;
+	private void Awake()
+	{
+		if ((bool)Instance)
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+		}
+		else
+		{
+			Instance = this;
+		}
+		GetComponent<AudioSource>().mute = !UserSettings.MusicEnabled;
+	}
+}
