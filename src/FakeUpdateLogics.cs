@@ -33,6 +33,13 @@ public class FakeUpdateLogics : MonoBehaviour {
 			// Requires at least a fake_0 string; otherwise Statuses is empty.
 			Interface.Status = Statuses[0];
 			Interface.SetRotateSpeed(0.5f);
+			// The editor runs the statuses on TestTime; a build hands them to the ad kit.
+			if (Application.isEditor)
+			{
+				Start_Test();
+			}else{
+				Start_Normal();
+			}
 		}
 	}
 

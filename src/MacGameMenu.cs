@@ -24,6 +24,7 @@ public class MacGameMenu : MonoBehaviour {
 
 	void Start () {
 		Instance = gameObject.GetComponent<MacGameMenu>();
+		allLabels = new UILabel[] { BackButton, RestartButton, ExitButton, NextLevel };
 		standaloneSetup = false;
 		// The first child must be the widget holding these labels.
 		globalWidget = transform.GetChild(0).gameObject;

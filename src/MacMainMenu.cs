@@ -75,6 +75,7 @@ public class MacMainMenu : MonoBehaviour {
 	void Start()
 	{
 		Instance = this.gameObject.GetComponent<MacMainMenu>();
+		allLabels = new UILabel[] { StartGame, Options, ExitGame, Score, BackButtton, BackSettings, Apply, StartGameSelect, Easy, Medium, Hard };
 		StandaloneSetup = false;
 		gameObject.SetActive(false);;
 		globalWidget = (GameObject) transform.GetChild(0).gameObject;

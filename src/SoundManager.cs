@@ -43,7 +43,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	void Update() {
-		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play) {
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {
 			CheckStartIdle();
 			CheckOverSpeedOnStation();
 			CheckOnStationIdleDoorsClosed();

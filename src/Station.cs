@@ -136,9 +136,7 @@ public class Station : MonoBehaviour
 				for (int i = 0; i < currentPassangersCount; i++)
 				{
 					Vector3 position = base.transform.position + colliderPosition;
-					// The division by 2 comes after Random.Range, so the offset spans -size/4 to
-					// +size/2 of the half-extent rather than being centred.
-					Vector3 position2 = new Vector3(position.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x) / 2f, base.transform.position.y, position.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z) / 2f);
+					Vector3 position2 = new Vector3(position.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x / 2f), base.transform.position.y, position.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z / 2f));
 					PassangerController passangerController = (PassangerController)UnityEngine.Object.Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position2, Quaternion.identity);
 					passangerController.station = this;
 					passangers.Add(passangerController);
@@ -168,7 +166,7 @@ public class Station : MonoBehaviour
 				for (int j = 0; j < currentPassangersCount; j++)
 				{
 					Vector3 position3 = base.transform.position + colliderPosition;
-					Vector3 position4 = new Vector3(position3.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x) / 2f, base.transform.position.y, position3.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z) / 2f);
+					Vector3 position4 = new Vector3(position3.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x / 2f), base.transform.position.y, position3.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z / 2f));
 					PassangerController passangerController2 = (PassangerController)UnityEngine.Object.Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position4, Quaternion.identity);
 					passangerController2.station = this;
 					passangers.Add(passangerController2);

@@ -19,7 +19,7 @@ public class TrainSound : MonoBehaviour {
 		source.volume = sp;
 		source.pitch = 1f + sp * 0.33f;
 
-		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Play) {
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal) {
 			source.mute = false;
 		} else {
 			source.mute = true;
