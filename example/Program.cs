@@ -60,12 +60,13 @@ public static class Program
 				Host.Frame();
 				return null;
 			case "pick/3":
-				GameObject popup = GameObject.Find(w[1]);
-				if (popup == null || popup.GetComponent<UIPopupList>() == null)
+				GameObject found = GameObject.Find(w[1]);
+				UIPopupList popup = found == null ? null : found.GetComponent<UIPopupList>();
+				if (popup == null)
 					return "no active popup named " + w[1];
-				if (!popup.GetComponent<UIPopupList>().items.Contains(w[2]))
-					return "no item " + w[2] + " in " + w[1] + ": " + string.Join(", ", popup.GetComponent<UIPopupList>().items);
-				popup.GetComponent<UIPopupList>().value = w[2];
+				if (!popup.items.Contains(w[2]))
+					return "no item " + w[2] + " in " + w[1] + ": " + string.Join(", ", popup.items);
+				popup.value = w[2];
 				Host.Frame();
 				return null;
 			case "focus/2":
