@@ -25,6 +25,8 @@ public static class Program
 			string error = Run(words);
 			Console.WriteLine(error ?? Status());
 		}
+		// The player writes the preferences when it quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 
@@ -95,6 +97,7 @@ public static class Program
 			status += " | speed " + Train.player.trainController.speedometer + " km/h"
 				+ " | station " + (Train.player.currentStation ? Train.player.currentStation.name : "-")
 				+ " | passengers " + game.passangersTransfered + "/" + game.currentpassangersTransferedToWin
+				+ " | aboard " + game.passangersCountTotal
 				+ " | tickets " + game.tickets + "/" + game.maxTickets
 				+ " | doors " + (DoorsController.Instance.isOpenDoors() ? "open" : "closed");
 		}

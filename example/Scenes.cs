@@ -61,11 +61,11 @@ public static class Scenes
 		return box;
 	}
 
-	static AudioSource Sound(string name, Transform parent)
+	static AudioSource Sound(string name, Transform parent, bool playOnAwake = false)
 	{
 		var source = Add<AudioSource>(name, parent);
 		source.clip = new AudioClip { name = name };
-		source.playOnAwake = false;
+		source.playOnAwake = playOnAwake;
 		return source;
 	}
 
@@ -175,8 +175,8 @@ public static class Scenes
 		menu.menuButton = Button("MenuButton", ui.transform, On(menu, "OnMenuButton_Click"));
 		menu.nextLevelButton = Button("NextLevelButton", ui.transform, On(menu, "OnNextLevelButton_Click"));
 		var sounds = ui.gameObject.AddComponent<WinLooseSounds>();
-		sounds.win = Sound("WinSound", ui.transform);
-		sounds.loose = Sound("LooseSound", ui.transform);
+		sounds.win = Sound("WinSound", ui.transform, true);
+		sounds.loose = Sound("LooseSound", ui.transform, true);
 		var winPanel = Add<NGameMenuStateShower>("WinPanel", ui.transform);
 		winPanel.showOnlyOn = NGameMenu.NGameMenuState.Win;
 		winPanel.objects = new[] { Obj("WinText", winPanel.transform) };
@@ -308,7 +308,8 @@ public static class Scenes
 		station.maxPasssangersCount = 10;
 		station.currentPassangersCount = 8;
 		station.passangerPrefabs = new[] { passanger };
-		station.ambience = Sound(name + "_Ambience", station.transform);
+		station.ambience = Sound(name + "_Ambience", station.transform, true);
+		station.ambience.loop = true;
 		station.stopPositionForward = Obj(name + "_StopForward", station.transform, 0f, 0f, 5f).transform;
 		station.stopPositionBackward = Obj(name + "_StopBackward", station.transform, 0f, 0f, -5f).transform;
 		station.stationCamera = Add<Camera>(name + "_Camera", station.transform, 6f, 4f, 0f);

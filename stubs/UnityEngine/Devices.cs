@@ -16,6 +16,11 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
+
+		/// <summary>Play On Awake: a source with a clip starts when it is enabled or its object becomes active.</summary>
+		void OnEnable() { isPlaying = isPlaying || playOnAwake && clip != null; }
+
+		void OnDisable() { isPlaying = false; }
 	}
 
 	public class Light : Behaviour

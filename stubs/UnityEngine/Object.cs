@@ -241,8 +241,8 @@ namespace UnityEngine
 			{
 				bool was = m_Enabled;
 				m_Enabled = value;
-				if (was && !value && awoken && gameObject.activeInHierarchy)
-					Host.Send(this, "OnDisable", null);
+				if (was != value && awoken && gameObject.activeInHierarchy)
+					Host.Send(this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
 	}

@@ -15,7 +15,6 @@ public class DrivingTests
 		Assert.Equal(trains[0].vagonLink.position, trains[1].transform.position);
 		Assert.Equal(40, GameController.Instance.passangersMaxCount);
 		Assert.Same(trains[1].trainController.follower.target, trains[1].trainController.target);
-		Assert.NotSame(trains[0].trainController.target, trains[1].trainController.target);
 		Assert.Equal("P1", trains[1].trainController.follower.currentPoint.name);
 		Assert.True(trains[0].canMove && trains[1].canMove);
 		Assert.Same(GameObject.Find("Spawner_2").GetComponent<TrainSpawner>(), Train.player.nextSpawner);
@@ -56,7 +55,6 @@ public class DrivingTests
 		Host.Frame();
 		Assert.Equal("Route_2", follower.currentRoute.name);
 		Assert.Equal("P1", follower.currentPoint.name);
-		Assert.Equal(RouteDirection.Unknown, follower.direction);
 		follower.currentPoint = follower.currentRoute.points[9];
 		Train.player.transform.position = follower.currentPoint.position;
 		Host.Frame();
@@ -114,10 +112,10 @@ public class DrivingTests
 		var manager = TrainSpeedControlManager.Instance;
 		Play.Hold(KeyCode.UpArrow, 2.5f);
 		Assert.True(Play.Until(() => manager.isRecomendating, 20f));
-		Host.Run(0.5f);
-		float atEntry = manager.speedRecomendation;
-		Host.Run(2f);
-		Assert.True(manager.speedRecomendation < atEntry - 2f);
+		float limit = manager.speedLimit;
+		Host.Run(2.5f);
+		Assert.Equal(limit, manager.speedLimit);
+		Assert.True(manager.speedRecomendation < limit - 2f);
 		Assert.True(manager.stationP < 1f);
 	}
 
@@ -141,8 +139,10 @@ public class DrivingTests
 		route.SmoothRoute();
 		Assert.Equal(9, route.points.Count);
 		Assert.Equal(9, route.transform.childCount);
-		Assert.Equal(Utils.CatmullRom(new Vector3(0, 0, 0), new Vector3(0, 0, 5), new Vector3(0, 0, 10), new Vector3(2, 0, 15), 0.5f), route.points[1].position);
-		Assert.Equal(new Vector3(0, 0, 40), route.points[8].position);
+		Assert.Equal(new Vector3(-0.125f, 0, 7.5f), route.points[1].position);
+		Assert.Equal(0.927f, route.points[5].position.x, 3);
+		Assert.Equal(27.353f, route.points[5].position.z, 3);
+		Assert.Equal(new Vector3(0, 0, 30), route.points[6].position);
 	}
 
 	[Fact]

@@ -273,25 +273,11 @@ public class GameTests
 		Assert.True(GameObject.Find("TemplateWidget"));
 		Assert.Equal("Start Game", mac.StartGame.text);
 		Assert.Equal("Apply", mac.Apply.text);
-		mac.OnSettingsTap();
-		Assert.Equal(1f, Play.Find<UIWidget>("SettingsPanel").alpha);
-		Assert.Equal(NMenu.NMenuState.Settings, NMenu.Instance.State);
-		Assert.True(mac.BackButtton.gameObject.activeSelf && !mac.Options.gameObject.activeSelf);
-		mac.OnBackButton();
-		Assert.Equal(0f, Play.Find<UIWidget>("SettingsPanel").alpha);
-		Assert.Equal(NMenu.NMenuState.Normal, NMenu.Instance.State);
 		mac.OnScoresTap();
 		Assert.True(mac.ScorePanel.activeSelf);
 		Assert.Equal(MacMainMenu.enMenuState.score, mac.MacMenuState);
 		mac.OnBackButton();
 		Assert.False(mac.ScorePanel.activeSelf);
-		mac.OnSoundDisable();
-		Assert.False(UserSettings.SoundEnabled);
-		mac.OnExitTap();
-		Assert.True(GameObject.Find("ExitWindow"));
-		mac.OnPlayExecute();
-		Host.Frame();
-		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]

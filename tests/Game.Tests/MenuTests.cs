@@ -122,6 +122,8 @@ public class MenuTests
 		Play.Click("ExitButton");
 		log = Play.Log(() => Play.Click("QuitButton"));
 		Assert.True(Host.quit);
+		Assert.Contains("ExitWindow_Exit", log);
+		Assert.Contains("interstitial", log);
 		Assert.True(log.IndexOf("ExitWindow_Exit") < log.IndexOf("interstitial"));
 
 		Play.Level(0);

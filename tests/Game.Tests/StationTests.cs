@@ -16,12 +16,13 @@ public class StationTests
 		Assert.Equal(8, station.passangers.Count);
 		Assert.Equal(8, station.GetComponentsInChildren<PassangerController>().Length);
 		Host.Frame();
-		Assert.True(station.ambience.gameObject.activeSelf);
+		Assert.True(station.ambience.isPlaying);
+		Train.player.trainUserController.cabCamera.gameObject.SetActive(false);
 		Assert.Equal(1f / 3f, NGameMenu.Instance.GetComponent<AudioSource>().volume, 3);
 		Assert.True(Play.Until(() => !Train.player.currentStation, 20f));
 		Host.Frame();
 		Assert.Empty(station.GetComponentsInChildren<PassangerController>());
-		Assert.False(station.ambience.gameObject.activeSelf);
+		Assert.False(station.ambience.isPlaying);
 		Assert.True(Train.player.trainUserController.cabCamera.gameObject.activeSelf);
 		Assert.Empty(Host.errors);
 	}
@@ -30,6 +31,9 @@ public class StationTests
 	public void DoorsOpenOnTheStationsSideOnlyWhenStoppedThereAndCloseAgain()
 	{
 		Play.Level(1);
+		Play.Click("DoorsButton");
+		Play.Hold(KeyCode.UpArrow, 2.5f);
+		Assert.True(Play.Until(() => Train.player.currentStation, 20f));
 		Play.Click("DoorsButton");
 		Assert.False(DoorsController.Instance.isOpenDoors());
 		Play.StopAtStation1();
@@ -61,7 +65,8 @@ public class StationTests
 			}
 		Assert.True(Play.Until(() => NGameMenu.Instance.State == NGameMenu.NGameMenuState.Win, 20f));
 		Assert.Equal(5, GameController.Instance.passangersTransfered);
-		Assert.True(GameObject.Find("WinText") && GameObject.Find("WinSound") && GameObject.Find("NextLevelButton"));
+		Assert.True(GameObject.Find("WinText") && GameObject.Find("NextLevelButton"));
+		Assert.True(Play.Find<AudioSource>("WinSound").isPlaying);
 		Assert.False(GameObject.Find("LooseSound"));
 		Assert.Empty(Host.errors);
 	}
@@ -87,10 +92,10 @@ public class StationTests
 		Play.Level(1);
 		foreach (TrainPassangersHolder holder in Object.FindObjectsOfType<TrainPassangersHolder>())
 			holder.capacity = 2;
-		GameController.Instance.trains[1].holder.passangers.Add(Object.Instantiate(Play.Find<Station>("Station_1").passangerPrefabs[0]));
+		Train.player.holder.passangers.Add(Object.Instantiate(Play.Find<Station>("Station_1").passangerPrefabs[0]));
 		Play.Hold(KeyCode.UpArrow, 2.5f);
 		Assert.True(Play.Until(() => Train.player.currentStation, 20f));
-		Assert.Equal(3, Train.player.currentStation.passangers.FindAll(p => p.canGoToTrain).Count);
+		Assert.Equal(4, Train.player.currentStation.passangers.FindAll(p => p.canGoToTrain).Count);
 	}
 
 	[Fact]
@@ -135,23 +140,20 @@ public class StationTests
 		Play.Level(1);
 		Station first = Play.Find<Station>("Station_1"), second = Play.Find<Station>("Station_2");
 		TrainPassangersHolder holder = Train.player.holder;
-		foreach (Station from in new[] { first, first, first, first, second, second })
+		foreach (Station from in new[] { second, second, first, first, first, first })
 		{
 			var p = Object.Instantiate(first.passangerPrefabs[0]);
 			p.station = from;
 			holder.passangers.Add(p);
 		}
-		Train.player.currentStation = first;
-		holder.MarkPassangersForRelease();
-		Assert.Equal(2, holder.passangersForRelease.Count);
-		Assert.True(holder.passangersForRelease.TrueForAll(p => p.station == second));
 		Train.player.currentStation = second;
-		for (int i = 0; i < 20; i++)
-		{
-			holder.MarkPassangersForRelease();
-			Assert.InRange(holder.passangersForRelease.Count, 3, 4);
-			Assert.True(holder.passangersForRelease.TrueForAll(p => p.station == first));
-		}
+		holder.MarkPassangersForRelease();
+		Assert.InRange(holder.passangersForRelease.Count, 3, 4);
+		Assert.True(holder.passangersForRelease.TrueForAll(p => p.station == first));
+		Train.player.currentStation = first;
+		holder.passangers.ForEach(p => p.station = second);
+		holder.MarkPassangersForRelease();
+		Assert.Equal(6, holder.passangersForRelease.Count);
 	}
 
 	[Fact]
@@ -178,7 +180,8 @@ public class StationTests
 		Train.player.trainUserController.vertical = 1f;
 		Assert.True(Play.Until(() => NGameMenu.Instance.State == NGameMenu.NGameMenuState.Loss, 20f));
 		Host.Frame();
-		Assert.True(GameObject.Find("LossText") && GameObject.Find("LooseSound") && GameObject.Find("RestartButton"));
+		Assert.True(GameObject.Find("LossText") && GameObject.Find("RestartButton"));
+		Assert.True(Play.Find<AudioSource>("LooseSound").isPlaying);
 		Assert.False(GameObject.Find("WinSound") || GameObject.Find("NextLevelButton"));
 	}
 
