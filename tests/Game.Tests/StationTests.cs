@@ -32,6 +32,7 @@ public class StationTests
 	{
 		Play.Level(1);
 		Play.Click("DoorsButton");
+		Assert.False(DoorsController.Instance.isOpenDoors());
 		Play.Hold(KeyCode.UpArrow, 2.5f);
 		Assert.True(Play.Until(() => Train.player.currentStation, 20f));
 		Play.Click("DoorsButton");
