@@ -12,6 +12,6 @@ public class LoadingRotate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// speed is in degrees per second; deltaTime keeps it independent of frame rate.
-		tform.Rotate(tform.forward, speed * Time.deltaTime, Space.Self);
+		tform.Rotate(Vector3.forward, speed * Time.deltaTime, Space.Self);
 	}
 }

@@ -171,6 +171,10 @@ public class MacGameMenu : MonoBehaviour {
 						NextLevel.gameObject.SetActive(false);
 					}
 				}
+				// A state change can leave the selection outside the new range.
+				if(CurSelectState < minSelectStates || CurSelectState > maxSelecetStates){
+					CurSelectState = minSelectStates;
+				}
 				// In every menu state NGameMenu's own buttons are hidden so only these labels act.
 				BlackScreen.SetActive(true);
 				NGameMenu.Instance.restartButton.SetActive(false);

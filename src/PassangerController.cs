@@ -100,8 +100,8 @@ public class PassangerController : MonoBehaviour
 
         if (state == PState.idleInside)
         {
-            // Movement between 1/15 of agent speed and full agent speed keeps the passenger
-            // active; otherwise it stops. lastPosition is never updated here.
+            // Movement since the last frame between 1/15 of agent speed and full agent speed keeps
+            // the passenger active; otherwise it stops.
             if (ai.agent)
             {
                 var d = (transform.localPosition - lastPosition).magnitude;
@@ -115,6 +115,7 @@ public class PassangerController : MonoBehaviour
             {
                 Disable();
             }
+            lastPosition = transform.localPosition;
         }
 
         // Doors closing during boarding send the passenger back to idle and stop them from trying

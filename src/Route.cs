@@ -88,11 +88,12 @@ public class Route : MonoBehaviour
 	{
 	}
 	/// <summary>
-	/// The route cache is filled on first call, so routes added later are not found.
+	/// The route cache is filled on first call and again once a cached route is gone, as after
+	/// another level load; routes added in between are not found.
 	/// </summary>
 	public static Route GetNearestRoute(Vector3 pos)
 	{
-		if (TotalRoutes == null)
+		if (TotalRoutes == null || TotalRoutes.Exists((Route r) => !(bool)r))
 		{
 			TotalRoutes = new System.Collections.Generic.List<Route>((System.Collections.Generic.IEnumerable<Route>)UnityEngine.Object.FindObjectsOfType<Route>());
 		}

@@ -52,7 +52,7 @@ public class RouteFollower : MonoBehaviour
 				NextRoute();
 			}
 		}
-		else if (num - 1 > 0)
+		else if (num - 1 >= 0)
 		{
 			currentPoint = currentRoute.points[num - 1];
 		}

@@ -33,9 +33,9 @@ public class Station : MonoBehaviour
 	{
 		get
 		{
-			// Built lazily on first access, so stations created after that first call are never in
-			// the list.
-			return (_stations != null) ? _stations : (_stations = new System.Collections.Generic.List<Station>((System.Collections.Generic.IEnumerable<Station>)UnityEngine.Object.FindObjectsOfType<Station>()));
+			// Built lazily on first access and again once a listed station is gone, as after another
+			// level load; stations created in between are not in the list.
+			return (_stations != null && !_stations.Exists((Station s) => !(bool)s)) ? _stations : (_stations = new System.Collections.Generic.List<Station>((System.Collections.Generic.IEnumerable<Station>)UnityEngine.Object.FindObjectsOfType<Station>()));
 		}
 	}
 	/// <summary>
@@ -214,6 +214,7 @@ public class Station : MonoBehaviour
 			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)componentsInChildren[i].target).gameObject);
 			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)componentsInChildren[i]).gameObject);
 		}
+		passangers.Clear();
 	}
 	private void OnDrawGizmos()
 	{

@@ -123,6 +123,9 @@ public class DrivingTests
 	public void RouteToolsGatherSortAndSmoothThePoints()
 	{
 		Play.Level(1);
+		Route.GetNearestRoute(Vector3.zero);
+		Play.Level(1);
+		Assert.True(Route.GetNearestRoute(Vector3.zero));
 		var route = new GameObject("Tools").AddComponent<Route>();
 		foreach (float z in new[] { 0f, 20f, 10f, 30f, 40f })
 		{

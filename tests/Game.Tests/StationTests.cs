@@ -8,7 +8,11 @@ public class StationTests
 	public void EnteringAStationSpawnsPassengersShowsTheMarkerAndLowersTheMusicUntilTheTrainLeaves()
 	{
 		Play.Level(1);
+		Station.FindNearestStation(Vector3.zero);
+		Play.Level(1);
 		Station station = Play.Find<Station>("Station_1");
+		Assert.Same(station, Station.FindNearestStation(Vector3.zero));
+		station.maxPasssangersCount = 1;
 		Assert.False(station.stopPositionForward.gameObject.activeSelf);
 		Play.Hold(KeyCode.UpArrow, 2.5f);
 		Assert.True(Play.Until(() => Train.player.currentStation, 20f));
@@ -24,6 +28,9 @@ public class StationTests
 		Assert.Empty(station.GetComponentsInChildren<PassangerController>());
 		Assert.False(station.ambience.isPlaying);
 		Assert.True(Train.player.trainUserController.cabCamera.gameObject.activeSelf);
+		Train.player.transform.position = new Vector3(0f, 0f, 100f);
+		Assert.True(Play.Until(() => Train.player.currentStation, 20f));
+		Assert.False(station.HasAnyPassangersToGoToTrain());
 		Assert.Empty(Host.errors);
 	}
 
@@ -66,6 +73,9 @@ public class StationTests
 			}
 		Assert.True(Play.Until(() => NGameMenu.Instance.State == NGameMenu.NGameMenuState.Win, 20f));
 		Assert.Equal(5, GameController.Instance.passangersTransfered);
+		Host.Run(0.1f);
+		foreach (TrainPassangersHolder holder in Object.FindObjectsOfType<TrainPassangersHolder>())
+			Assert.True(holder.passangers.TrueForAll(p => !p.GetComponent<AICharacterControl>().enabled));
 		Assert.True(GameObject.Find("WinText") && GameObject.Find("NextLevelButton"));
 		Assert.True(Play.Find<AudioSource>("WinSound").isPlaying);
 		Assert.False(GameObject.Find("LooseSound"));
@@ -120,7 +130,7 @@ public class StationTests
 			leaving.AddRange(t.holder.passangersForRelease);
 		Assert.InRange(leaving.Count, 2, 4);
 		Play.Click("DoorsButton");
-		Host.Run(1f);
+		Host.Run(0.2f);
 		foreach (PassangerController p in leaving)
 		{
 			Assert.Equal(PassangerController.PState.goindOutside, p.state);
