@@ -32,6 +32,7 @@ public class LightZone : MonoBehaviour {
 			}
 
 			tl.tunnelIntensity = sti;
+			// Set, not cleared: off a station TrainLights then fades again, to the restored value.
 			tl.onStation = true;
 			// The zone destroys itself after a single pass.
 			Destroy(gameObject);

@@ -146,6 +146,8 @@ public class GameTests
 		MoveTrainTo(240f);
 		Assert.Equal(0.5f, lights.tunnelIntensity);
 		Assert.False(GameObject.Find("Station_1_Lights"));
+		Host.Run(3f);
+		Assert.InRange(light.intensity, 0.4f, 0.6f);
 
 		Train.player.currentStation = Play.Find<Station>("Station_1");
 		Host.Run(3f);
