@@ -7,7 +7,7 @@ public class AudioSourceCustil : MonoBehaviour
 	private AudioSource thisAudio;
 	private void Start()
 	{
-		thisAudio = ((Component)this).gameObject.GetComponent<AudioSource>();
+		thisAudio = gameObject.GetComponent<AudioSource>();
 		if (UserSettings.SoundEnabled)
 		{
 			thisAudio.volume = UserSettings.SoundVolume;

@@ -7,9 +7,9 @@ public class DoorsSound : MonoBehaviour
 	private void Awake()
 	{
 		// A duplicate removes only this component and leaves its GameObject in place.
-		if ((bool)Instance)
+		if (Instance)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			Destroy(this);
 		}
 		else
 		{

@@ -11,20 +11,20 @@ public class MenuMusic : MonoBehaviour
 	private int menuLevel;
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
 			// A duplicate's object is destroyed, yet DontDestroyOnLoad below still runs on it.
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
 			Instance = this;
 		}
-		UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)((Component)this).gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 	private void Start()
 	{
-		sources = ((Component)this).GetComponentsInChildren<AudioSource>();
+		sources = GetComponentsInChildren<AudioSource>();
 		defaultVolumes = new float[sources.Length];
 		for (int i = 0; i < sources.Length; i++)
 		{
@@ -41,17 +41,16 @@ public class MenuMusic : MonoBehaviour
 		}
 		if (Application.loadedLevel != menuLevel)
 		{
-			AudioSource[] array = sources;
-			foreach (AudioSource obj in array)
+			foreach (AudioSource source in sources)
 			{
 				// RealTime keeps the fade going while Time.timeScale is zero.
-				obj.volume = Mathf.Lerp(obj.volume, 0f, RealTime.deltaTime * 0.5f);
+				source.volume = Mathf.Lerp(source.volume, 0f, RealTime.deltaTime * 0.5f);
 			}
 			return;
 		}
-		for (int k = 0; k < sources.Length; k++)
+		for (int i = 0; i < sources.Length; i++)
 		{
-			sources[k].volume = Mathf.Lerp(sources[k].volume, defaultVolumes[k], RealTime.deltaTime * 0.5f);
+			sources[i].volume = Mathf.Lerp(sources[i].volume, defaultVolumes[i], RealTime.deltaTime * 0.5f);
 		}
 	}
 }

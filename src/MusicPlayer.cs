@@ -8,9 +8,9 @@ public class MusicPlayer : MonoBehaviour
 	public static MusicPlayer Instance;
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			Destroy(this);
 		}
 		else
 		{

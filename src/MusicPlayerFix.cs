@@ -5,9 +5,9 @@ public class MusicPlayerFix : MonoBehaviour
 	private static MusicPlayerFix fixxer;
 	private void Start()
 	{
-		if ((bool)fixxer)
+		if (fixxer)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			Destroy(this);
 		}
 		else
 		{
@@ -19,7 +19,7 @@ public class MusicPlayerFix : MonoBehaviour
 		// A vol of zero or less leaves the music player's volume alone.
 		if (vol > 0f)
 		{
-			((Component)MusicPlayer.Instance).GetComponent<AudioSource>().volume = vol;
+			MusicPlayer.Instance.GetComponent<AudioSource>().volume = vol;
 		}
 	}
 }

@@ -14,15 +14,15 @@ public class NotificationController : MonoBehaviour
 	private int lastCoins;
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			Destroy(this);
 		}
 		else
 		{
 			Instance = this;
 		}
-		counter = UnityEngine.Object.FindObjectOfType<UICoinCounter>();
+		counter = FindObjectOfType<UICoinCounter>();
 	}
 	private void Start()
 	{

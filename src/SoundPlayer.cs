@@ -10,9 +10,9 @@ public class SoundPlayer : MonoBehaviour
 	private AudioSource source;
 	private void Awake()
 	{
-		if ((bool)Instance)
+		if (Instance)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)this);
+			Destroy(this);
 		}
 		else
 		{
