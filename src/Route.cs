@@ -21,28 +21,27 @@ public class Route : MonoBehaviour
 		/// </summary>
 		public Route GetRoute(RouteDirection direction)
 		{
-			RoutesDefenition[] array = items;
-			foreach (RoutesDefenition routesDefenition in array)
+			foreach (RoutesDefenition definition in items)
 			{
-				if (routesDefenition.direction == direction)
+				if (definition.direction == direction)
 				{
-					return routesDefenition.route;
+					return definition.route;
 				}
 			}
 			return null;
 		}
 	}
-	private static System.Collections.Generic.List<Route> TotalRoutes;
+	private static List<Route> TotalRoutes;
 	public Color gizmosColor;
-	public System.Collections.Generic.List<Transform> points;
+	public List<Transform> points;
 	[SerializeField]
 	public RoutesList routes;
 	public void GetPoints()
 	{
-		points = new System.Collections.Generic.List<Transform>();
-		for (int i = 0; i < base.transform.childCount; i++)
+		points = new List<Transform>();
+		for (int i = 0; i < transform.childCount; i++)
 		{
-			points.Add(base.transform.GetChild(i));
+			points.Add(transform.GetChild(i));
 		}
 	}
 	public void SortPoints()
@@ -50,10 +49,10 @@ public class Route : MonoBehaviour
 		// Sorting by distance from the first point keeps the order only for roughly straight
 		// routes; each point is renamed to its index.
 		Utils.TransformDistanceCompararer c = new Utils.TransformDistanceCompararer(points[0].position);
-		points.Sort((System.Collections.Generic.IComparer<Transform>)c);
+		points.Sort(c);
 		for (int i = 0; i < points.Count; i++)
 		{
-			((UnityEngine.Object)points[i]).name = i.ToString();
+			points[i].name = i.ToString();
 		}
 	}
 	/// <summary>
@@ -62,23 +61,19 @@ public class Route : MonoBehaviour
 	/// </summary>
 	public void SmoothRoute()
 	{
-		System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>();
+		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < points.Count - 1; i++)
 		{
-			Transform transform = Utils.CreateEmpty(base.transform).transform;
-			transform.position = Vector3.Lerp(points[i].position, points[i + 1].position, 0.5f);
-			list.Add(transform);
+			Transform midpoint = Utils.CreateEmpty(transform).transform;
+			midpoint.position = Vector3.Lerp(points[i].position, points[i + 1].position, 0.5f);
+			list.Add(midpoint);
 		}
-		points.AddRange((System.Collections.Generic.IEnumerable<Transform>)list);
+		points.AddRange(list);
 		SortPoints();
 		// The last few points are left unsmoothed.
 		for (int j = 0; j < points.Count - 4; j++)
 		{
-			Vector3 position = points[j].position;
-			Vector3 position2 = points[j + 1].position;
-			Vector3 position3 = points[j + 2].position;
-			Vector3 position4 = points[j + 3].position;
-			points[j + 1].position = Utils.CatmullRom(position, position2, position3, position4, 0.5f);
+			points[j + 1].position = Utils.CatmullRom(points[j].position, points[j + 1].position, points[j + 2].position, points[j + 3].position, 0.5f);
 		}
 	}
 	private void Start()
@@ -93,23 +88,23 @@ public class Route : MonoBehaviour
 	/// </summary>
 	public static Route GetNearestRoute(Vector3 pos)
 	{
-		if (TotalRoutes == null || TotalRoutes.Exists((Route r) => !(bool)r))
+		if (TotalRoutes == null || TotalRoutes.Exists(r => !r))
 		{
-			TotalRoutes = new System.Collections.Generic.List<Route>((System.Collections.Generic.IEnumerable<Route>)UnityEngine.Object.FindObjectsOfType<Route>());
+			TotalRoutes = new List<Route>(FindObjectsOfType<Route>());
 		}
-		System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>();
-		foreach (Route totalRoute in TotalRoutes)
+		List<Transform> list = new List<Transform>();
+		foreach (Route route in TotalRoutes)
 		{
-			list.Add(totalRoute.transform);
-			Debug.Log((object)((UnityEngine.Object)totalRoute).name);
+			list.Add(route.transform);
+			Debug.Log(route.name);
 		}
 		Utils.TransformDistanceCompararer c = new Utils.TransformDistanceCompararer(pos);
-		list.Sort((System.Collections.Generic.IComparer<Transform>)c);
-		return ((Component)list[0]).GetComponent<Route>();
+		list.Sort(c);
+		return list[0].GetComponent<Route>();
 	}
 	private void OnDrawGizmos()
 	{
-		if (((Behaviour)this).enabled)
+		if (enabled)
 		{
 			for (int i = 0; i < points.Count - 1; i++)
 			{

@@ -13,26 +13,26 @@ public class RouteFollower : MonoBehaviour
 	public float damper = 1f;
 	private void Start()
 	{
-		if (!(bool)target)
+		if (!target)
 		{
-			target = Utils.CreateEmpty(base.transform).transform;
-			target.position = base.transform.position + base.transform.forward * 10f;
+			target = Utils.CreateEmpty(transform).transform;
+			target.position = transform.position + transform.forward * 10f;
 		}
 		target.parent = null;
-		if (!(bool)currentRoute)
+		if (!currentRoute)
 		{
-			currentRoute = Route.GetNearestRoute(base.transform.position);
+			currentRoute = Route.GetNearestRoute(transform.position);
 		}
 		prevRoute = GameObject.FindGameObjectWithTag("Route").GetComponent<Route>();
 	}
 	private void FixedUpdate()
 	{
-		if ((bool)currentPoint)
+		if (currentPoint)
 		{
 			// The steering target trails the current point instead of jumping to it.
 			target.position = Vector3.Lerp(target.position, currentPoint.position, 5f * Time.deltaTime);
 			// damper is the distance at which the point counts as reached.
-			if (Vector3.Distance(base.transform.position, currentPoint.position) < damper)
+			if (Vector3.Distance(transform.position, currentPoint.position) < damper)
 			{
 				NextPoint();
 			}
@@ -40,21 +40,21 @@ public class RouteFollower : MonoBehaviour
 	}
 	private void NextPoint()
 	{
-		int num = currentRoute.points.IndexOf(currentPoint);
+		int index = currentRoute.points.IndexOf(currentPoint);
 		if (forward)
 		{
-			if (num + 1 < currentRoute.points.Count)
+			if (index + 1 < currentRoute.points.Count)
 			{
-				currentPoint = currentRoute.points[num + 1];
+				currentPoint = currentRoute.points[index + 1];
 			}
 			else
 			{
 				NextRoute();
 			}
 		}
-		else if (num - 1 >= 0)
+		else if (index - 1 >= 0)
 		{
-			currentPoint = currentRoute.points[num - 1];
+			currentPoint = currentRoute.points[index - 1];
 		}
 		else
 		{
@@ -69,11 +69,11 @@ public class RouteFollower : MonoBehaviour
 	}
 	private void PrevRoute()
 	{
-		if ((bool)prevRoute)
+		if (prevRoute)
 		{
 			currentRoute = prevRoute;
 			direction = RouteDirection.Unknown;
-			if ((bool)currentRoute)
+			if (currentRoute)
 			{
 				if (forward)
 				{
@@ -92,7 +92,7 @@ public class RouteFollower : MonoBehaviour
 		// choice.
 		currentRoute = currentRoute.routes.GetRoute(direction);
 		direction = RouteDirection.Unknown;
-		if ((bool)currentRoute)
+		if (currentRoute)
 		{
 			if (forward)
 			{
