@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// Station ambience, stop markers and passenger spawning for one platform; all of it keys off
@@ -24,18 +26,18 @@ public class Station : MonoBehaviour
 	public bool rightDoors;
 	public bool spawnSelf;
 	public PassangerSpawner[] spawner;
-	public System.Collections.Generic.List<PassangerController> passangers;
+	public List<PassangerController> passangers;
 	public Camera stationCamera;
-	private static System.Collections.Generic.List<Station> _stations;
+	private static List<Station> _stations;
 	private bool musicChanged;
 	private float musicBase;
-	public static System.Collections.Generic.List<Station> Stations
+	public static List<Station> Stations
 	{
 		get
 		{
 			// Built lazily on first access and again once a listed station is gone, as after another
 			// level load; stations created in between are not in the list.
-			return (_stations != null && !_stations.Exists((Station s) => !(bool)s)) ? _stations : (_stations = new System.Collections.Generic.List<Station>((System.Collections.Generic.IEnumerable<Station>)UnityEngine.Object.FindObjectsOfType<Station>()));
+			return (_stations != null && !_stations.Exists(s => !s)) ? _stations : (_stations = new List<Station>(FindObjectsOfType<Station>()));
 		}
 	}
 	/// <summary>
@@ -43,14 +45,14 @@ public class Station : MonoBehaviour
 	/// </summary>
 	public static Station FindNearestStation(Vector3 pos)
 	{
-		System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>();
-		foreach (Station stations in Stations)
+		List<Transform> list = new List<Transform>();
+		foreach (Station station in Stations)
 		{
-			list.Add(stations.transform);
+			list.Add(station.transform);
 		}
 		Utils.TransformDistanceCompararer c = new Utils.TransformDistanceCompararer(pos);
-		list.Sort((System.Collections.Generic.IComparer<Transform>)c);
-		return ((Component)list[0]).GetComponent<Station>();
+		list.Sort(c);
+		return list[0].GetComponent<Station>();
 	}
 	private void Start()
 	{
@@ -60,31 +62,31 @@ public class Station : MonoBehaviour
 			// is also a spawn point.
 			spawnPoints = GetComponentsInChildren<Transform>();
 		}
-		((Component)stopPositionForward).gameObject.SetActive(false);
-		((Component)stopPositionBackward).gameObject.SetActive(false);
+		stopPositionForward.gameObject.SetActive(false);
+		stopPositionBackward.gameObject.SetActive(false);
 	}
 	private void Update()
 	{
 		if (GameController.Instance.IsTrainStopped)
 		{
-			((Component)stopPositionForward).gameObject.SetActive(false);
-			((Component)stopPositionBackward).gameObject.SetActive(false);
+			stopPositionForward.gameObject.SetActive(false);
+			stopPositionBackward.gameObject.SetActive(false);
 		}
 		// musicChanged is never reset in the shown code, so the music is lowered only on the first
 		// arrival at this station.
-		if ((UnityEngine.Object)Train.player.currentStation == (UnityEngine.Object)this && !musicChanged)
+		if (Train.player.currentStation == this && !musicChanged)
 		{
 			musicChanged = true;
 			musicBase = UserSettings.SoundVolume;
-			((Component)NGameMenu.Instance).gameObject.GetComponent<AudioSource>().volume = musicBase / 3;
-			if (((UnityEngine.Object)base.gameObject).name == "Station_4")
+			NGameMenu.Instance.gameObject.GetComponent<AudioSource>().volume = musicBase / 3;
+			if (gameObject.name == "Station_4")
 			{
 				SoundPlayer.Instance.Play("subway theme 1", 1f);
 			}
 			StartCoroutine(SoundOn());
 		}
-		((Component)ambience).gameObject.SetActive((UnityEngine.Object)Train.player.currentStation == (UnityEngine.Object)this);
-		if ((UnityEngine.Object)Train.player.currentStation == (UnityEngine.Object)this)
+		ambience.gameObject.SetActive(Train.player.currentStation == this);
+		if (Train.player.currentStation == this)
 		{
 			// stopped latches once per visit and clears only when the player is at another station
 			// or none, so StopTrain runs at most once per stay.
@@ -113,12 +115,12 @@ public class Station : MonoBehaviour
 	/// Keeps pushing the volume down while it still equals the full setting, in case something
 	/// restored it after the first lowering.
 	/// </summary>
-	private System.Collections.IEnumerator SoundOn()
+	private IEnumerator SoundOn()
 	{
-		while (((Component)NGameMenu.Instance).gameObject.GetComponent<AudioSource>().volume == UserSettings.SoundVolume)
+		while (NGameMenu.Instance.gameObject.GetComponent<AudioSource>().volume == UserSettings.SoundVolume)
 		{
-			yield return (object)new WaitForSeconds(0.1f);
-			((Component)NGameMenu.Instance).gameObject.GetComponent<AudioSource>().volume = musicBase * 0.3f;
+			yield return new WaitForSeconds(0.1f);
+			NGameMenu.Instance.gameObject.GetComponent<AudioSource>().volume = musicBase * 0.3f;
 		}
 	}
 	public void SpawnPassangers()
@@ -129,15 +131,15 @@ public class Station : MonoBehaviour
 		StartCoroutine("RespawnCharacters");
 		if (currentPassangersCount > 0)
 		{
-			passangers = new System.Collections.Generic.List<PassangerController>();
+			passangers = new List<PassangerController>();
 			// With no spawners, every passenger is placed at random inside the station box.
 			if (spawner.Length < 1)
 			{
 				for (int i = 0; i < currentPassangersCount; i++)
 				{
-					Vector3 position = base.transform.position + colliderPosition;
-					Vector3 position2 = new Vector3(position.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x / 2f), base.transform.position.y, position.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z / 2f));
-					PassangerController passangerController = (PassangerController)UnityEngine.Object.Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position2, Quaternion.identity);
+					Vector3 boxCenter = transform.position + colliderPosition;
+					Vector3 spawnPosition = new Vector3(boxCenter.x + Random.Range(-colliderSize.x / 2f, colliderSize.x / 2f), transform.position.y, boxCenter.z + Random.Range(-colliderSize.z / 2f, colliderSize.z / 2f));
+					PassangerController passangerController = Instantiate(passangerPrefabs[Random.Range(0, passangerPrefabs.Length)], spawnPosition, Quaternion.identity);
 					passangerController.station = this;
 					passangers.Add(passangerController);
 				}
@@ -148,8 +150,7 @@ public class Station : MonoBehaviour
 				// e.g. 10 passengers with 2 spawners gives 3 each, and 3 for the station.
 				if (spawner.Length > 0)
 				{
-					PassangerSpawner[] array = spawner;
-					foreach (PassangerSpawner passangerSpawner in array)
+					foreach (PassangerSpawner passangerSpawner in spawner)
 					{
 						// Spawners with fewer prefabs than the station take over the station's
 						// array.
@@ -157,7 +158,7 @@ public class Station : MonoBehaviour
 						{
 							passangerSpawner.passangerPrefabs = passangerPrefabs;
 						}
-						passangers.AddRange((System.Collections.Generic.IEnumerable<PassangerController>)passangerSpawner.SpawnPassangers(currentPassangersCount / (spawner.Length + 1), this));
+						passangers.AddRange(passangerSpawner.SpawnPassangers(currentPassangersCount / (spawner.Length + 1), this));
 					}
 					// Integer division drops the remainder, so fewer passengers may spawn than
 					// were counted.
@@ -165,41 +166,40 @@ public class Station : MonoBehaviour
 				}
 				for (int j = 0; j < currentPassangersCount; j++)
 				{
-					Vector3 position3 = base.transform.position + colliderPosition;
-					Vector3 position4 = new Vector3(position3.x + UnityEngine.Random.Range((0f - colliderSize.x) / 2f, colliderSize.x / 2f), base.transform.position.y, position3.z + UnityEngine.Random.Range((0f - colliderSize.z) / 2f, colliderSize.z / 2f));
-					PassangerController passangerController2 = (PassangerController)UnityEngine.Object.Instantiate(passangerPrefabs[UnityEngine.Random.Range(0, passangerPrefabs.Length)], position4, Quaternion.identity);
-					passangerController2.station = this;
-					passangers.Add(passangerController2);
+					Vector3 boxCenter = transform.position + colliderPosition;
+					Vector3 spawnPosition = new Vector3(boxCenter.x + Random.Range(-colliderSize.x / 2f, colliderSize.x / 2f), transform.position.y, boxCenter.z + Random.Range(-colliderSize.z / 2f, colliderSize.z / 2f));
+					PassangerController passangerController = Instantiate(passangerPrefabs[Random.Range(0, passangerPrefabs.Length)], spawnPosition, Quaternion.identity);
+					passangerController.station = this;
+					passangers.Add(passangerController);
 				}
 			}
 			else if (spawner.Length > 0)
 			{
-				PassangerSpawner[] array2 = spawner;
-				foreach (PassangerSpawner passangerSpawner2 in array2)
+				foreach (PassangerSpawner passangerSpawner in spawner)
 				{
-					if (passangerSpawner2.passangerPrefabs.Length < passangerPrefabs.Length)
+					if (passangerSpawner.passangerPrefabs.Length < passangerPrefabs.Length)
 					{
-						passangerSpawner2.passangerPrefabs = passangerPrefabs;
+						passangerSpawner.passangerPrefabs = passangerPrefabs;
 					}
-					passangers.AddRange((System.Collections.Generic.IEnumerable<PassangerController>)passangerSpawner2.SpawnPassangers(currentPassangersCount / spawner.Length, this));
+					passangers.AddRange(passangerSpawner.SpawnPassangers(currentPassangersCount / spawner.Length, this));
 				}
 			}
 			foreach (PassangerController passanger in passangers)
 			{
-				((Component)passanger).transform.parent = base.transform;
+				passanger.transform.parent = transform;
 			}
 			// Zeroing the count means a second call spawns nothing until RespawnCharacters refills
 			// it.
 			currentPassangersCount = 0;
 		}
 	}
-	private System.Collections.IEnumerator RespawnCharacters()
+	private IEnumerator RespawnCharacters()
 	{
 		// Random.Range with int arguments gives whole seconds from 0 to 9.
-		yield return (object)new WaitForSeconds(UnityEngine.Random.Range(0, 10));
+		yield return new WaitForSeconds(Random.Range(0, 10));
 		// Int Range excludes the upper bound, so the result is 0 to max-1 and the clamp below
 		// never fires.
-		currentPassangersCount = UnityEngine.Random.Range(0, maxPasssangersCount);
+		currentPassangersCount = Random.Range(0, maxPasssangersCount);
 		if (currentPassangersCount > maxPasssangersCount)
 		{
 			currentPassangersCount = maxPasssangersCount;
@@ -207,27 +207,27 @@ public class Station : MonoBehaviour
 	}
 	private void KillAllPassangers()
 	{
-		PassangerController[] componentsInChildren = GetComponentsInChildren<PassangerController>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		PassangerController[] children = GetComponentsInChildren<PassangerController>();
+		for (int i = 0; i < children.Length; i++)
 		{
 			// Each passenger's target is destroyed along with it.
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)componentsInChildren[i].target).gameObject);
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)componentsInChildren[i]).gameObject);
+			Destroy(children[i].target.gameObject);
+			Destroy(children[i].gameObject);
 		}
 		passangers.Clear();
 	}
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = gizmoColor;
-		Gizmos.DrawWireCube(base.transform.position + colliderPosition, colliderSize);
+		Gizmos.DrawWireCube(transform.position + colliderPosition, colliderSize);
 	}
 	private void OnTriggerEnter(Collider col)
 	{
-		PassangerController componentInParent = ((Component)col).GetComponentInParent<PassangerController>();
-		if ((bool)componentInParent && componentInParent.state == PassangerController.PState.goindOutside)
+		PassangerController passanger = col.GetComponentInParent<PassangerController>();
+		if (passanger && passanger.state == PassangerController.PState.goindOutside)
 		{
-			componentInParent.StopCoroutine("GoAway");
-			componentInParent.GoToStation(this);
+			passanger.StopCoroutine("GoAway");
+			passanger.GoToStation(this);
 		}
 	}
 	/// <summary>
@@ -235,7 +235,7 @@ public class Station : MonoBehaviour
 	/// </summary>
 	public void OnStationEnter(Train t)
 	{
-		if (!t.trainController.isEventTrain && (UnityEngine.Object)t.currentStation != (UnityEngine.Object)this)
+		if (!t.trainController.isEventTrain && t.currentStation != this)
 		{
 			StopCoroutine("LeaveStation");
 			StopCoroutine("EnterStation");
@@ -244,7 +244,7 @@ public class Station : MonoBehaviour
 	}
 	public void OnStationExit(Train t)
 	{
-		if (!t.trainController.isEventTrain && (UnityEngine.Object)t.currentStation == (UnityEngine.Object)this)
+		if (!t.trainController.isEventTrain && t.currentStation == this)
 		{
 			StopCoroutine("EnterStation");
 			StopCoroutine("LeaveStation");
@@ -255,38 +255,38 @@ public class Station : MonoBehaviour
 	/// Stopping the opposite coroutine before starting this one keeps the last crossing in charge
 	/// when enter and exit fire close together.
 	/// </summary>
-	private System.Collections.IEnumerator LeaveStation(Train t)
+	private IEnumerator LeaveStation(Train t)
 	{
-		yield return (object)new WaitForSeconds(0.05f);
-		Debug.Log((object)("LeaveStation " + base.name));
+		yield return new WaitForSeconds(STATION_CORUTINE_DELAY);
+		Debug.Log("LeaveStation " + name);
 		t.currentStation = null;
-		if ((UnityEngine.Object)Train.player == (UnityEngine.Object)t)
+		if (Train.player == t)
 		{
 			TrainSpeedControlManager.Instance.StopRecomendation();
-			((Component)stopPositionForward).gameObject.SetActive(false);
-			((Component)stopPositionBackward).gameObject.SetActive(false);
+			stopPositionForward.gameObject.SetActive(false);
+			stopPositionBackward.gameObject.SetActive(false);
 		}
 		t.trainUserController.GoInside();
-		((Component)stationCamera).gameObject.SetActive(false);
+		stationCamera.gameObject.SetActive(false);
 		KillAllPassangers();
 	}
-	private System.Collections.IEnumerator EnterStation(Train t)
+	private IEnumerator EnterStation(Train t)
 	{
-		yield return (object)new WaitForSeconds(0.05f);
-		Debug.Log((object)("EnterStation " + base.name));
+		yield return new WaitForSeconds(STATION_CORUTINE_DELAY);
+		Debug.Log("EnterStation " + name);
 		SpawnPassangers();
 		// Passengers are spawned before currentStation is set.
 		t.currentStation = this;
-		if ((UnityEngine.Object)Train.player == (UnityEngine.Object)t)
+		if (Train.player == t)
 		{
 			if (t.trainController.follower.forward)
 			{
-				((Component)stopPositionForward).gameObject.SetActive(true);
+				stopPositionForward.gameObject.SetActive(true);
 				TrainSpeedControlManager.Instance.StartRecomendation(stopPositionForward.position);
 			}
 			else
 			{
-				((Component)stopPositionBackward).gameObject.SetActive(true);
+				stopPositionBackward.gameObject.SetActive(true);
 				TrainSpeedControlManager.Instance.StartRecomendation(stopPositionBackward.position);
 			}
 		}
