@@ -20,18 +20,18 @@ public class StationEnter : MonoBehaviour
 	}
 	private void OnTriggerEnter(Collider col)
 	{
-		Train componentInParent = ((Component)col).GetComponentInParent<Train>();
-		TargetChangerMain component = ((Component)col).GetComponent<TargetChangerMain>();
+		Train train = col.GetComponentInParent<Train>();
+		TargetChangerMain targetChanger = col.GetComponent<TargetChangerMain>();
 		// Hits from a TargetChangerMain collider are skipped, and only the player's train counts.
-		if (!component && (bool)componentInParent && componentInParent.isPlayer)
+		if (!targetChanger && train && train.isPlayer)
 		{
-			if (enter == componentInParent.trainController.follower.forward)
+			if (enter == train.trainController.follower.forward)
 			{
-				station.OnStationEnter(componentInParent);
+				station.OnStationEnter(train);
 			}
 			else
 			{
-				station.OnStationExit(componentInParent);
+				station.OnStationExit(train);
 			}
 		}
 	}

@@ -11,11 +11,11 @@ public class TTrigger : MonoBehaviour
 	public bool autoDestroy;
 	public bool activated;
 	[HideInInspector]
-	public System.Collections.Generic.List<EventDelegate> onTriggerEnter = new System.Collections.Generic.List<EventDelegate>();
+	public List<EventDelegate> onTriggerEnter = new List<EventDelegate>();
 	[HideInInspector]
-	public System.Collections.Generic.List<EventDelegate> onTriggerExit = new System.Collections.Generic.List<EventDelegate>();
+	public List<EventDelegate> onTriggerExit = new List<EventDelegate>();
 	[HideInInspector]
-	public System.Collections.Generic.List<EventDelegate> onTriggerStay = new System.Collections.Generic.List<EventDelegate>();
+	public List<EventDelegate> onTriggerStay = new List<EventDelegate>();
 	protected virtual void OnTriggerEnter(Collider col)
 	{
 		Excecute(onTriggerEnter, col);
@@ -24,40 +24,40 @@ public class TTrigger : MonoBehaviour
 	{
 		Excecute(onTriggerExit, col);
 	}
-	private void Excecute(System.Collections.Generic.List<EventDelegate> events, Collider col)
+	private void Excecute(List<EventDelegate> events, Collider col)
 	{
-		bool flag = false;
+		bool executed = false;
 		if (activated)
 		{
 			if (isCriteriaPlayer)
 			{
-				if ((UnityEngine.Object)((Component)col).GetComponentInParent<Train>() == (UnityEngine.Object)Train.player)
+				if (col.GetComponentInParent<Train>() == Train.player)
 				{
 					EventDelegate.Execute(events);
-					flag = true;
+					executed = true;
 				}
 			}
-			else if ((bool)criteria)
+			else if (criteria)
 			{
-				System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>((System.Collections.Generic.IEnumerable<Transform>)((Component)col).GetComponentsInParent<Transform>());
+				List<Transform> list = new List<Transform>(col.GetComponentsInParent<Transform>());
 				if (list.Contains(criteria))
 				{
 					EventDelegate.Execute(events);
-					flag = true;
+					executed = true;
 				}
 			}
 			else
 			{
 				EventDelegate.Execute(events);
-				flag = true;
+				executed = true;
 			}
 		}
 		// A trigger fires once: it then destroys itself or turns itself off.
-		if (flag)
+		if (executed)
 		{
 			if (autoDestroy)
 			{
-				UnityEngine.Object.Destroy((UnityEngine.Object)base.gameObject);
+				Destroy(gameObject);
 			}
 			else
 			{

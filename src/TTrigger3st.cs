@@ -13,7 +13,7 @@ public class TTrigger3st : TTrigger
 	}
 	protected override void OnTriggerEnter(Collider col)
 	{
-		if ((bool)criteria && criteria.active)
+		if (criteria && criteria.active)
 		{
 			base.OnTriggerEnter(col);
 		}

@@ -1,31 +1,29 @@
+using System.Collections.Generic;
 using UnityEngine;
 public class TTriggerManager : MonoBehaviour
 {
 	public static TTriggerManager Instance;
-	public System.Collections.Generic.List<TTrigger> allTriggers;
+	public List<TTrigger> allTriggers;
 	private void Awake()
 	{
 		Instance = this;
-		allTriggers = new System.Collections.Generic.List<TTrigger>((System.Collections.Generic.IEnumerable<TTrigger>)UnityEngine.Object.FindObjectsOfType<TTrigger>());
+		allTriggers = new List<TTrigger>(FindObjectsOfType<TTrigger>());
 	}
 	/// <summary>
 	/// Activates only the listed triggers and turns off all the others; a null or empty list
 	/// changes nothing.
 	/// </summary>
-	public void EnableTriggersOnly(System.Collections.Generic.List<TTrigger> triggers)
+	public void EnableTriggersOnly(List<TTrigger> triggers)
 	{
 		if (triggers != null && triggers.Count > 0)
 		{
+			foreach (TTrigger trigger in allTriggers)
 			{
-				foreach (TTrigger allTrigger in allTriggers)
+				trigger.activated = false;
+				if (triggers.Contains(trigger))
 				{
-					allTrigger.activated = false;
-					if (triggers.Contains(allTrigger))
-					{
-						allTrigger.activated = true;
-					}
+					trigger.activated = true;
 				}
-				return;
 			}
 		}
 	}

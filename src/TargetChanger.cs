@@ -6,9 +6,9 @@ public class TargetChanger : MonoBehaviour
 	public Transform nextTarget;
 	private void Awake()
 	{
-		if (isChild && base.transform.childCount > 0)
+		if (isChild && transform.childCount > 0)
 		{
-			nextTarget = base.transform.GetChild(0);
+			nextTarget = transform.GetChild(0);
 		}
 	}
 	/// <summary>
@@ -16,11 +16,11 @@ public class TargetChanger : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider col)
 	{
-		PassangerController componentInParent = ((Component)col).GetComponentInParent<PassangerController>();
+		PassangerController passanger = col.GetComponentInParent<PassangerController>();
 		// Only passengers whose target is a child of this changer are moved on.
-		if ((bool)componentInParent && componentInParent.target.parent == base.transform && componentInParent.state == PassangerController.PState.goingInside)
+		if (passanger && passanger.target.parent == transform && passanger.state == PassangerController.PState.goingInside)
 		{
-			componentInParent.SetTarget(nextTarget);
+			passanger.SetTarget(nextTarget);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// Splits boarding passengers inside the train to whichever of the left or right targets is nearer.
@@ -14,7 +15,7 @@ public class TargetChangerMain : MonoBehaviour
 	}
 	private void Update()
 	{
-		((Component)this).GetComponent<Collider>().enabled = GameController.Instance.IsTrainStopped;
+		GetComponent<Collider>().enabled = GameController.Instance.IsTrainStopped;
 	}
 	private void OnTriggerEnter(Collider col)
 	{
@@ -22,16 +23,16 @@ public class TargetChangerMain : MonoBehaviour
 	}
 	private void ChangeTarget(Collider col)
 	{
-		PassangerController componentInParent = ((Component)col).GetComponentInParent<PassangerController>();
+		PassangerController passanger = col.GetComponentInParent<PassangerController>();
 		// Open doors are also required before the passenger is sent on.
-		if ((bool)componentInParent && (bool)componentInParent.target && componentInParent.target.parent == base.transform && componentInParent.state == PassangerController.PState.goingInside && DoorsController.Instance.isOpenDoors())
+		if (passanger && passanger.target && passanger.target.parent == transform && passanger.state == PassangerController.PState.goingInside && DoorsController.Instance.isOpenDoors())
 		{
-			Utils.TransformDistanceCompararer c = new Utils.TransformDistanceCompararer(((Component)componentInParent).transform.position);
-			System.Collections.Generic.List<Transform> list = new System.Collections.Generic.List<Transform>();
+			Utils.TransformDistanceCompararer c = new Utils.TransformDistanceCompararer(passanger.transform.position);
+			List<Transform> list = new List<Transform>();
 			list.Add(nextTargetLeft);
 			list.Add(nextTargetRight);
-			list.Sort((System.Collections.Generic.IComparer<Transform>)c);
-			componentInParent.SetTarget(list[0]);
+			list.Sort(c);
+			passanger.SetTarget(list[0]);
 		}
 	}
 }
