@@ -77,12 +77,12 @@ public class MacMainMenu : MonoBehaviour {
 		Instance = this.gameObject.GetComponent<MacMainMenu>();
 		allLabels = new UILabel[] { StartGame, Options, ExitGame, Score, BackButtton, BackSettings, Apply, StartGameSelect, Easy, Medium, Hard };
 		StandaloneSetup = false;
-		gameObject.SetActive(false);;
-		globalWidget = (GameObject) transform.GetChild(0).gameObject;
+		gameObject.SetActive(false);
+		globalWidget = transform.GetChild(0).gameObject;
 		// ================== SELECT MENU
 		if(TemplateWidget == null)
 		{
-			TemplateWidget = (GameObject) GameObject.Find("TemplateWidget");
+			TemplateWidget = GameObject.Find("TemplateWidget");
 		}
 
 		CurSelectState = 0;
@@ -263,10 +263,10 @@ public class MacMainMenu : MonoBehaviour {
 				{
 					// Running Apply's own click delegates makes Enter act exactly like a mouse
 					// click on Apply.
-					UIEventTrigger ть = Apply.gameObject.GetComponent<UIEventTrigger>();
-					for(int i = 0; i < ть.onClick.Count; i++)
+					UIEventTrigger trigger = Apply.gameObject.GetComponent<UIEventTrigger>();
+					for(int i = 0; i < trigger.onClick.Count; i++)
 					{
-						ть.onClick[i].Execute();
+						trigger.onClick[i].Execute();
 					}
 				}
 				else
@@ -338,10 +338,10 @@ public class MacMainMenu : MonoBehaviour {
 	{
 	    // Fires every onClick delegate on the Score label, so keyboard selection does the same as
 	    // clicking it.
-	    UIEventTrigger та = Score.gameObject.GetComponent<UIEventTrigger>();
-        for(int i = 0; i < та.onClick.Count; i++)
+	    UIEventTrigger trigger = Score.gameObject.GetComponent<UIEventTrigger>();
+        for(int i = 0; i < trigger.onClick.Count; i++)
         {
-            та.onClick[i].Execute();
+            trigger.onClick[i].Execute();
         }
 	}
 	public void OnExitTap()
@@ -350,10 +350,10 @@ public class MacMainMenu : MonoBehaviour {
 	}
 	public void OnPlayExecute()
 	{
-		UIEventTrigger та = StartGame.gameObject.GetComponent<UIEventTrigger>();
-        for(int i = 0; i < та.onClick.Count; i++)
+		UIEventTrigger trigger = StartGame.gameObject.GetComponent<UIEventTrigger>();
+        for(int i = 0; i < trigger.onClick.Count; i++)
         {
-            та.onClick[i].Execute();
+            trigger.onClick[i].Execute();
         }
 	}
 	public void OnPlayTap()
@@ -445,10 +445,10 @@ public class MacMainMenu : MonoBehaviour {
      	{
      		// Without difficulty levels, selection goes straight to the start entry's click
      		// handlers.
-     		UIEventTrigger та = StartGameSelect.gameObject.GetComponent<UIEventTrigger>();
-            for(int i = 0; i < та.onClick.Count; i++)
+     		UIEventTrigger trigger = StartGameSelect.gameObject.GetComponent<UIEventTrigger>();
+            for(int i = 0; i < trigger.onClick.Count; i++)
             {
-                та.onClick[i].Execute();
+                trigger.onClick[i].Execute();
             }
      	}else
      	{
@@ -469,26 +469,26 @@ public class MacMainMenu : MonoBehaviour {
      }
      public void OnEasyExucute()
      {
-     	UIEventTrigger та = Easy.gameObject.GetComponent<UIEventTrigger>();
-        for(int i = 0; i < та.onClick.Count; i++)
+     	UIEventTrigger trigger = Easy.gameObject.GetComponent<UIEventTrigger>();
+        for(int i = 0; i < trigger.onClick.Count; i++)
         	{
-            	 та.onClick[i].Execute();
+            	 trigger.onClick[i].Execute();
         	}
      }
      public void OnMediumExucute()
      {
-     		UIEventTrigger та = Medium.gameObject.GetComponent<UIEventTrigger>();
-        for(int i = 0; i < та.onClick.Count; i++)
+     		UIEventTrigger trigger = Medium.gameObject.GetComponent<UIEventTrigger>();
+        for(int i = 0; i < trigger.onClick.Count; i++)
         	{
-            	 та.onClick[i].Execute();
+            	 trigger.onClick[i].Execute();
         	}
      }
      public void OnHardExucute()
      {
-     		UIEventTrigger та = Hard.gameObject.GetComponent<UIEventTrigger>();
-        for(int i = 0; i < та.onClick.Count; i++)
+     		UIEventTrigger trigger = Hard.gameObject.GetComponent<UIEventTrigger>();
+        for(int i = 0; i < trigger.onClick.Count; i++)
         	{
-            	 та.onClick[i].Execute();
+            	 trigger.onClick[i].Execute();
         	}
      }
 }
