@@ -19,7 +19,7 @@ public class PassangerSpawner : MonoBehaviour
             {
                 var pos = Utils.GetRandomPositionInsideCollider(col);
                 pos.y = transform.position.y;
-                var pass = Instantiate(passangerPrefabs[Random.Range(0, passangerPrefabs.Length)], pos, Quaternion.identity) as PassangerController;
+                var pass = Instantiate(passangerPrefabs[Random.Range(0, passangerPrefabs.Length)], pos, Quaternion.identity);
 
                 pass.col = col;
                 pass.station = station;

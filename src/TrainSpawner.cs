@@ -53,14 +53,14 @@ public class TrainSpawner : MonoBehaviour {
 	public void SpawnTrain() {
 		// Each carriage is placed at the previous car's vagonLink, forming a chain behind the
 		// engine.
-		Train m = (Train)Instantiate(trainPrefab, spawnPoint.position, spawnPoint.rotation);
+		Train m = Instantiate(trainPrefab, spawnPoint.position, spawnPoint.rotation);
 
 		Train[] v = new Train[GameController.Instance.vagonCount];
 		for (int i = 0; i < GameController.Instance.vagonCount; i++) {
 			if(i == 0) {
-				v[i] = (Train)Instantiate(vagonPrefab, m.vagonLink.position, m.vagonLink.rotation);
+				v[i] = Instantiate(vagonPrefab, m.vagonLink.position, m.vagonLink.rotation);
 			} else {
-				v[i] = (Train)Instantiate(vagonPrefab, v[i - 1].vagonLink.position, v[i - 1].vagonLink.rotation);
+				v[i] = Instantiate(vagonPrefab, v[i - 1].vagonLink.position, v[i - 1].vagonLink.rotation);
 			}
 		}
 
