@@ -23,7 +23,7 @@ public class SoundManager : MonoBehaviour {
 	float stopingTimeDelay = 10f;
 
 	float lastStopTime = 0f;
-	bool STERO = false;
+	bool doorsOpenOnStop = false;
 
 	float slowDownDelay = 15f;
 	bool anySoundPlayed = false;
@@ -130,12 +130,12 @@ public class SoundManager : MonoBehaviour {
 
 			// Records when the doors first opened on this stop; it resets as soon as the train
 			// moves or the doors close.
-			if (STERO == false) {
-				STERO = true;
+			if (doorsOpenOnStop == false) {
+				doorsOpenOnStop = true;
 				lastStopTime = Time.timeSinceLevelLoad;
 			}
 		} else {
-			STERO = false;
+			doorsOpenOnStop = false;
 		}
 
 		if (Time.timeSinceLevelLoad > lastSpeechTime + generalDelay) {

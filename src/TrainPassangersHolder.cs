@@ -14,7 +14,7 @@ public class TrainPassangersHolder : MonoBehaviour {
 
 	public List<PassangerController> passangersForRelease;
 
-	List<ExitNode> tcm;
+	List<ExitNode> exitNodes;
 
 	public int count {
 		get {
@@ -30,19 +30,19 @@ public class TrainPassangersHolder : MonoBehaviour {
 			RemoveInActiveTargets();
 		}
 
-		tcm = new List<ExitNode>(train.GetComponentsInChildren<ExitNode>());
+		exitNodes = new List<ExitNode>(train.GetComponentsInChildren<ExitNode>());
 	}
 
 	void RemoveInActiveTargets() {
-		List<Transform> realTargets = new List<Transform>();
+		List<Transform> inactiveTargets = new List<Transform>();
 
 		foreach (Transform trans in targets) {
 			if (trans.gameObject.activeSelf == false) {
-				realTargets.Add(trans);
+				inactiveTargets.Add(trans);
 			}
 		}
 
-		foreach (Transform item in realTargets) {
+		foreach (Transform item in inactiveTargets) {
 			targets.Remove(item);
 		}
 	}
@@ -139,7 +139,7 @@ public class TrainPassangersHolder : MonoBehaviour {
 	Transform GetNearestExitNode(Vector3 pos) {
 		if (train.currentStation.leftDoors && train.currentStation.rightDoors) {
 			List<Transform> trans = new List<Transform>();
-			foreach (ExitNode t in tcm) {
+			foreach (ExitNode t in exitNodes) {
 				trans.Add(t.transform);
 			}
 
@@ -148,7 +148,7 @@ public class TrainPassangersHolder : MonoBehaviour {
 			return trans[0];
 		} else if (DoorsController.Instance.isLeftDoorsOpen()) {
 			List<Transform> trans = new List<Transform>();
-			foreach (ExitNode t in tcm) {
+			foreach (ExitNode t in exitNodes) {
 				if (t.left) {
 					trans.Add(t.transform);
 				}
@@ -159,7 +159,7 @@ public class TrainPassangersHolder : MonoBehaviour {
 			return trans[0];
 		} else if (DoorsController.Instance.isRightDoorsOpen()) {
 			List<Transform> trans = new List<Transform>();
-			foreach (ExitNode t in tcm) {
+			foreach (ExitNode t in exitNodes) {
 				if (t.left == false) {
 					trans.Add(t.transform);
 				}
