@@ -60,8 +60,7 @@ public class FakeUpdateLogics : MonoBehaviour {
 			var key = "fake_"+currentString;
 			if (Localizator.HasString(key))
 			{
-				var player = Localizator.GetString(key);
-				list.Add(player);
+				list.Add(Localizator.GetString(key));
 				currentString++;
 			}else{
 				StringsEnded = true;
@@ -71,8 +70,7 @@ public class FakeUpdateLogics : MonoBehaviour {
 	}
 	
 	void Start_Normal () {
-		var amShowMove = AMEvents.AMEvents.isShowStartPopup();
-		if (!amShowMove)
+		if (!AMEvents.AMEvents.isShowStartPopup())
 		{
 			//skip this 
 			return;
@@ -110,11 +108,11 @@ public class FakeUpdateLogics : MonoBehaviour {
 		
 	}
 	
-	void HandleChangeStatus (string arg1, float arg2)
+	void HandleChangeStatus (string status, float rotateSpeed)
 	{
-		Debug.Log("Change status to "+arg1);
-		Interface.Status = arg1;
-		Interface.SetRotateSpeed(arg2);
+		Debug.Log("Change status to "+status);
+		Interface.Status = status;
+		Interface.SetRotateSpeed(rotateSpeed);
 	}
 
 	// Update is called once per frame

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// The trigger changes cabin light intensity at a station. sti keeps the original tunnel value so
-/// it can be restored on exit.
+/// The trigger changes cabin light intensity at a station. savedTunnelIntensity keeps the original
+/// tunnel value so it can be restored on exit.
 /// </summary>
 public class LightZone : MonoBehaviour {
-	TrainLights tl;
-	float sti;
+	TrainLights trainLights;
+	float savedTunnelIntensity;
 
 	void Start () {
 		
@@ -16,31 +16,31 @@ public class LightZone : MonoBehaviour {
 		if(col.GetComponentInParent<Train>() == Train.player) {
 			// Init runs lazily on the first player contact, because TrainLights exists only once
 			// the train has spawned.
-			if (!tl) {
+			if (!trainLights) {
 				Init();
 			}
 
-			tl.tunnelIntensity = tl.stationIntensity;
-			tl.onStation = true;
+			trainLights.tunnelIntensity = trainLights.stationIntensity;
+			trainLights.onStation = true;
 		}
 	}
 
 	void OnTriggerExit(Collider col) {
 		if (col.GetComponentInParent<Train>() == Train.player) {
-			if (!tl) {
+			if (!trainLights) {
 				Init();
 			}
 
-			tl.tunnelIntensity = sti;
+			trainLights.tunnelIntensity = savedTunnelIntensity;
 			// Set, not cleared: off a station TrainLights then fades again, to the restored value.
-			tl.onStation = true;
+			trainLights.onStation = true;
 			// The zone destroys itself after a single pass.
 			Destroy(gameObject);
 		}
 	}
 
 	void Init() {
-		tl = FindObjectOfType<TrainLights>();
-		sti = tl.tunnelIntensity;
+		trainLights = FindObjectOfType<TrainLights>();
+		savedTunnelIntensity = trainLights.tunnelIntensity;
 	}
 }
