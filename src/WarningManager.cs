@@ -34,7 +34,7 @@ public class WarningManager : MonoBehaviour {
 		if (!Localizator.isInited) {
 			Localizator.Init();
 		}
-		warningLabel.text = Localizator.GetString (header);;
+		warningLabel.text = Localizator.GetString (header);
 		help.SetActive (isHelp);
 		warning.SetActive (!isHelp);
 		
